@@ -65,6 +65,8 @@ public static class Player
 					Engine.Frame(frameTime);
 				return;
 			default:
+				// NGUI takes the press during a frame, once the panels that opened have started.
+				Engine.Frame(frameTime);
 				Press(w[0]);
 				break;
 		}

@@ -95,6 +95,7 @@ public class WhiteBall : MonoBehaviour
     public void FixedUpdateShoot()
     {
         OtherBalls.istriger = false;
+        iscollided = false;
 
         Debug.Log("	changeplayer.istriger=" + OtherBalls.istriger);
         isfoulsound = false;
@@ -728,6 +729,7 @@ public class WhiteBall : MonoBehaviour
         OtherBalls.is_solid = true;
         OtherBalls.counter1 = 0;
         OtherBalls.counter2 = 0;
+        OtherBalls.practicemodeCounter = 0;
         cue.renderer.enabled = false;
         cuehelp.renderer.enabled = false;
 
