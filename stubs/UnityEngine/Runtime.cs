@@ -26,9 +26,7 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
@@ -78,8 +76,6 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		LinuxPlayer,
-		WindowsPlayer,
-		OSXPlayer,
 		IPhonePlayer,
 		Android
 	}
