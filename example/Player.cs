@@ -113,18 +113,50 @@ public static class Player
 	}
 
 	/// <summary>
-	/// The active objects under UIRoot, children in brackets.
+	/// The active objects under UIRoot, with what their widgets show and their children in
+	/// brackets; then what the cameras show of the table.
 	/// </summary>
 	public static string Screen()
 	{
 		GameObject root = GameObject.FindGameObjectWithTag("UIRoot");
-		return "on screen: " + (root == null ? "" : Names(root.transform));
+		return "on screen: " + (root == null ? "" : Names(root.transform)) + "\ntable: " + Table();
 	}
 
 	static string Names(Transform parent)
 	{
 		return string.Join(", ", Enumerable.Range(0, parent.childCount).Select(parent.GetChild)
 			.Where(t => t.gameObject.activeSelf)
-			.Select(t => t.name + (t.childCount > 0 && Names(t) != "" ? " [" + Names(t) + "]" : "")));
+			.Select(t => t.name + Shows(t.gameObject) + (t.childCount > 0 && Names(t) != "" ? " [" + Names(t) + "]" : "")));
+	}
+
+	static string Shows(GameObject go)
+	{
+		UISprite sprite = go.GetComponent<UISprite>();
+		UISlider slider = go.GetComponent<UISlider>();
+		return sprite != null ? " (" + sprite.spriteName + ")"
+			: slider != null ? " (" + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + ")" : "";
+	}
+
+	/// <summary>
+	/// The camera and its music; in the game the cue, the aiming line, the ball-in-hand marker,
+	/// the cue ball and the time scale.
+	/// </summary>
+	static string Table()
+	{
+		Camera camera = Camera.main;
+		string table = camera == null ? "no camera" : "camera " + camera.transform.position
+			+ (camera.audio == null ? "" : ", music " + camera.audio.volume.ToString(CultureInfo.InvariantCulture));
+		WhiteBall white = UnityEngine.Object.FindObjectOfType<WhiteBall>();
+		if (white == null)
+			return table;
+		return table + ", cue " + Shown(white.cue.renderer) + ", aiming line " + Shown(white.GetComponent<LineRenderer>())
+			+ ", ball in hand " + Shown(white.whitereset.renderer) + ", cue ball " + white.transform.position
+			+ " velocity " + white.rigidbody.velocity
+			+ (Time.timeScale == 1 ? "" : ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture));
+	}
+
+	static string Shown(Renderer renderer)
+	{
+		return renderer.enabled ? "shown" : "hidden";
 	}
 }

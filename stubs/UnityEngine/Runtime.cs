@@ -119,7 +119,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class PlayerPrefs
 	{
-		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "EightBallPool", "PlayerPrefs.txt");
+		static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "EightBallPool", "PlayerPrefs.txt");
 		static Dictionary<string, int> values;
 
 		/// <summary>
