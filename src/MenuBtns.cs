@@ -58,7 +58,7 @@ public class MenuBtns : MonoBehaviour
 		}
 		else if(btn_type=="stop")
 		{
-			Time.timeScale=1;
+			Time.timeScale=0;
 			btn_type="play";
 		}
 		else if(btn_type=="restart")

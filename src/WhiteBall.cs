@@ -23,6 +23,10 @@ public class WhiteBall : MonoBehaviour
     float maxx, maxy;
     LineRenderer lineRender;
     bool enable;
+    /// <summary>
+    /// A Fire1 press that Update saw on a frame with no physics step; the next step takes it.
+    /// </summary>
+    bool fire;
     public bool cueballhide;
     public static bool touchondevice = true;
     public MouseOrbit currentposition;
@@ -95,7 +99,6 @@ public class WhiteBall : MonoBehaviour
     public void FixedUpdateShoot()
     {
         OtherBalls.istriger = false;
-        iscollided = false;
 
         Debug.Log("	changeplayer.istriger=" + OtherBalls.istriger);
         isfoulsound = false;
@@ -135,7 +138,7 @@ public class WhiteBall : MonoBehaviour
         {
             // A shot needs aiming enabled (set by Aim once the ball sleeps) and some power from
             // Force.
-            if (Input.GetButtonDown("Fire1") && enable && cuestr > 0)
+            if ((fire || Input.GetButtonDown("Fire1")) && enable && cuestr > 0)
             {
                 OtherBalls.istriger = false;
                 iscollided = false;
@@ -158,6 +161,7 @@ public class WhiteBall : MonoBehaviour
                 maxy = 0;
 
             }
+            fire = false;
         }
         else
         {
@@ -170,6 +174,7 @@ public class WhiteBall : MonoBehaviour
     }
     void Update()
     {
+        fire |= Input.GetButtonDown("Fire1");
         // cueTransfromX is applied as a distance on every rendered frame.
         cue.transform.Translate(cueTransfromX, 0, 0);
 
@@ -301,6 +306,7 @@ public class WhiteBall : MonoBehaviour
             MenuBtns.shootdeactive = true;
             // Arms the first-contact rule in OnCollisionEnter for the coming shot.
             checkhitballfirst = true;
+            iscollided = false;
             Debug.Log("is_firstplayer" + is_firstplayer);
 
         }
@@ -454,12 +460,8 @@ public class WhiteBall : MonoBehaviour
                 }
                 else
                 {
-                    // Whenever player 2 is on solids, every collision sets the turn to player 1,
-                    // before the tag checks below.
                     if (OtherBalls.is_solid == false)
                     {
-                        is_firstplayer = true;
-                        Debug.Log("On Collision is_firstplayer = " + is_firstplayer);
                         if (other.gameObject.tag == "ball_solid" && checkhitballfirst)
                         {
                             checkhitballfirst = false;
@@ -555,6 +557,7 @@ public class WhiteBall : MonoBehaviour
                                 Debug.Log("8ball");
                             }
                             checkhitballfirst = false;
+                            is_firstplayer = true;
                             if (OtherBalls.counter2 != 7)
                             {
                                 if (!isgoodshootsound && !isfoulsound)
@@ -564,7 +567,6 @@ public class WhiteBall : MonoBehaviour
                                     isgoodshootsound = true;
                                     isfoulsound = true;
                                 }
-                                is_firstplayer = true;
                                 Debug.Log("player 2 foul" + is_firstplayer);
                                 WhiteReset();
                             }
@@ -706,7 +708,7 @@ public class WhiteBall : MonoBehaviour
         }
 
         // Only the yaw is set, so the ball's x and z rotation is cleared.
-        transform.eulerAngles = new Vector3(0, cam.rotation.y, 0);
+        transform.eulerAngles = new Vector3(0, cam.eulerAngles.y, 0);
 
         cue.renderer.enabled = true;
         cuehelp.renderer.enabled = true;

@@ -77,6 +77,12 @@ public class GameTests : Game
 		Assert.True(Get<Rigidbody>("WhiteBall").velocity.z > 0);
 		Assert.Contains("sound: cueHit", shot);
 		Assert.False(CueShown);
+
+		Play("rest", "ShootBtnPressed", "wait 0.3");
+		Input.buttonsDown.Add("Fire1");
+		Engine.Frame(0.01f);
+		Engine.Frame(0.01f);
+		Assert.False(CueShown);
 	}
 
 	[Fact]
@@ -240,6 +246,10 @@ public class GameTests : Game
 		Assert.Equal("play", button.btn_type);
 		Play("click MenuBtns");
 		Assert.Equal(1f, Time.timeScale);
+		button.btn_type = "stop";
+		Play("click MenuBtns");
+		Assert.Equal(0f, Time.timeScale);
+		Play("click MenuBtns");
 		button.btn_type = "6";
 		Play("click MenuBtns");
 		Assert.Same(button.level_tex2d[6], button.level_guitexture.texture);

@@ -98,12 +98,23 @@ public class RuleTests : Game
 	[InlineData(false, true, "2", 0, true)]
 	[InlineData(false, true, "9", 0, false)]
 	[InlineData(false, true, "8", 6, true)]
+	[InlineData(false, true, "8", 7, false)]
 	public void FirstContactWithTheOtherGroupOrAnEarlyEightIsAFoul(bool p1, bool solids, string ball, int down, bool foul)
 	{
 		string shown = Shot(p1, solids, true, down, ball, false);
 		Assert.Equal(foul, shown.Contains("sound: foulSound"));
 		Assert.Equal(foul, Shown("BallsInHandPopUp(Clone)"));
 		Assert.Equal(!p1, WhiteBall.is_firstplayer);
+	}
+
+	[Fact]
+	public void ACushionAloneIsAMissAndAContactRightAfterTheReleaseCounts()
+	{
+		Shot(false, false, true, 0, "borders", false);
+		Play("rest");
+		Assert.True(WhiteBall.is_firstplayer);
+		Play("ShootBtnPressed", "wait 0.6", "ShootBtnReleased", "collide WhiteBall 9", "wait 0.2", "rest");
+		Assert.False(WhiteBall.is_firstplayer);
 	}
 
 	[Fact]
