@@ -98,7 +98,6 @@ public class WhiteBall : MonoBehaviour
     /// </summary>
     public void FixedUpdateShoot()
     {
-        OtherBalls.istriger = false;
 
         Debug.Log("	changeplayer.istriger=" + OtherBalls.istriger);
         isfoulsound = false;
@@ -304,9 +303,11 @@ public class WhiteBall : MonoBehaviour
             Aim();
             // Allows shooting again; FixedUpdateShoot clears this flag.
             MenuBtns.shootdeactive = true;
-            // Arms the first-contact rule in OnCollisionEnter for the coming shot.
+            // Arms the first-contact rule in OnCollisionEnter and the first-pocket flip in
+            // OtherBalls for the coming shot.
             checkhitballfirst = true;
             iscollided = false;
+            OtherBalls.istriger = false;
             Debug.Log("is_firstplayer" + is_firstplayer);
 
         }

@@ -108,13 +108,16 @@ public class RuleTests : Game
 	}
 
 	[Fact]
-	public void ACushionAloneIsAMissAndAContactRightAfterTheReleaseCounts()
+	public void ACushionAloneIsAMissAndWhatHappensRightAfterTheReleaseCounts()
 	{
 		Shot(false, false, true, 0, "borders", false);
 		Play("rest");
 		Assert.True(WhiteBall.is_firstplayer);
 		Play("ShootBtnPressed", "wait 0.6", "ShootBtnReleased", "collide WhiteBall 9", "wait 0.2", "rest");
 		Assert.False(WhiteBall.is_firstplayer);
+		Play("ShootBtnPressed", "wait 0.6", "ShootBtnReleased", "collide WhiteBall 2", "trigger 2 abyss", "wait 0.2", "trigger 3 abyss", "rest");
+		Assert.False(WhiteBall.is_firstplayer);
+		Assert.False(Shown("BallsInHandPopUp(Clone)"));
 	}
 
 	[Fact]
