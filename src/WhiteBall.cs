@@ -98,7 +98,6 @@ public class WhiteBall : MonoBehaviour
     /// </summary>
     public void FixedUpdateShoot()
     {
-
         Debug.Log("	changeplayer.istriger=" + OtherBalls.istriger);
         isfoulsound = false;
         isgoodshootsound = false;
