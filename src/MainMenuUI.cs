@@ -28,7 +28,7 @@ public class MainMenuUI : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("Sound",1);
 		}
-		Camera.main.GetComponent<AudioSource>().volume = (float)PlayerPrefs.GetInt("Music");
+		Camera.main.GetComponent<AudioSource>().volume = PlayerPrefs.GetInt("Music");
 
         if (ref_GoogleAnalyticsV4 == null)
         {

@@ -17,7 +17,7 @@ public class ModeSelection : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		_refGoogleMobileAdsImplement=FindObjectOfType<GoogleMobileAdsImplement>() as GoogleMobileAdsImplement;
+		_refGoogleMobileAdsImplement=FindObjectOfType<GoogleMobileAdsImplement>();
 		
 		if(_soundManger==null && FindObjectOfType<SoundManager>())
 		{

@@ -33,11 +33,6 @@ public class OtherBalls : MonoBehaviour
 	}
 	
 	void OnCollisionEnter (Collision other) {
-		float speed = Mathf.Max(
-			rigidbody.velocity.x,
-			rigidbody.velocity.z
-			);
-		
 		// Only ball-on-ball contacts play the hit sound; other collisions stay silent.
 		if (other.gameObject.tag == "ball_solid" || other.gameObject.tag == "ball_strip") {
 			PlayAudioClip(1); //BallHitClip

@@ -314,7 +314,6 @@ public class WhiteBall : MonoBehaviour
 
     void OnCollisionEnter(Collision other)
     {
-        float maxVelocity = Mathf.Max(this.rigidbody.velocity.x, rigidbody.velocity.z);
         if (other.gameObject.tag == "ball_solid" || other.gameObject.tag == "ball_strip" || other.gameObject.tag == "8ball")
         {
             PlayAudioClip(1);
@@ -639,7 +638,7 @@ public class WhiteBall : MonoBehaviour
                 // Cancelling first means repeated calls restart the 0.8 s delay, so only one foul
                 // popup appears after the last call.
                 CancelInvoke("DisplayFoulPopUp");
-                Invoke("DisplayFoulPopUp", 800.0f / 1000.0f);
+                Invoke("DisplayFoulPopUp", 0.8f);
                 return;
             }
             rigidbody.velocity = new Vector3(0, 0, 0);
@@ -673,7 +672,7 @@ public class WhiteBall : MonoBehaviour
                 rigidbody.angularVelocity = new Vector3(0, 0, 0);
                 DisplayBallInHandPopUp();
                 CancelInvoke("DisplayFoulPopUp");
-                Invoke("DisplayFoulPopUp", 800.0f / 1000.0f);
+                Invoke("DisplayFoulPopUp", 0.8f);
                 return;
             }
             rigidbody.velocity = new Vector3(0, 0, 0);
@@ -760,8 +759,6 @@ public class WhiteBall : MonoBehaviour
         // The cue ball is placed at height 4.5, above the rack height of 1.7.
         transform.position = new Vector3(-7.9f, 4.5f, -9.2f);
 
-
-        float time = 225.0f / 1000.0f;
 
         if (_refGamePlay_UIController != null)
             _refGamePlay_UIController.ResetAllBallsVisible();
