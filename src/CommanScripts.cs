@@ -73,11 +73,11 @@ public class CommanScripts : MonoBehaviour {
 	/// the main menu scene. isPaused is cleared first so that Escape in GamePlay_UIController can
 	/// open a pause menu again.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp)
+	IEnumerator BehaveAccordingToNature(int action)
 	{
 		Play_ClickBtn ();
         GamePlay_UIController.isPaused = false;
-		if(temp == 1)
+		if(action == 1)
 		{
 			yield return new WaitForSeconds (0.3f);
 			// Time scale is reset to 1 before leaving, so the resumed or newly loaded scene does
@@ -85,7 +85,7 @@ public class CommanScripts : MonoBehaviour {
 			Time.timeScale = 1f;
 			Destroy(GameObject.FindGameObjectWithTag("PauseMenu").gameObject);
 		}
-		if(temp == 2)
+		if(action == 2)
 		{
 			// The loading screen is placed before the wait so it covers the UI while the load is
 			// pending.
@@ -94,7 +94,7 @@ public class CommanScripts : MonoBehaviour {
 			Time.timeScale = 1f;
 			Application.LoadLevel(Application.loadedLevel);
 		}
-		if(temp == 3)
+		if(action == 3)
 		{
 			LoadLoadingScreen ();
 			yield return new WaitForSeconds (0.3f);
@@ -105,12 +105,12 @@ public class CommanScripts : MonoBehaviour {
 	
 	void LoadLoadingScreen()
 	{
-		GameObject temp = Instantiate(Resources.Load("UI/LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
+		GameObject loadingScreen = Instantiate(Resources.Load("UI/LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
 		// Assigning parent keeps the world transform, so local scale and position are reset
 		// afterwards. This puts the panel at UIRoot's centre at its prefab size.
-		temp.transform.parent = GameObject.FindGameObjectWithTag("UIRoot").transform;
-		temp.transform.localScale = new Vector3(1f,1f,1f);
-		temp.transform.localPosition = new Vector3(0f,0f,0f);
+		loadingScreen.transform.parent = GameObject.FindGameObjectWithTag("UIRoot").transform;
+		loadingScreen.transform.localScale = new Vector3(1f,1f,1f);
+		loadingScreen.transform.localPosition = new Vector3(0f,0f,0f);
 	}
 	
 		void Play_ClickBtn()

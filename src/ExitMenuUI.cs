@@ -22,15 +22,15 @@ public class ExitMenuUI : MonoBehaviour {
 	/// 1 quits, 2 returns to the main menu, 3 to 5 open store pages. Every branch plays the click
 	/// sound first and waits briefly before acting.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp)
+	IEnumerator BehaveAccordingToNature(int action)
 	{
 		Play_ClickBtn ();
-		if(temp == 1)
+		if(action == 1)
 		{
 				yield return new WaitForSeconds (0.1f);
 				Application.Quit();
 		}
-		if(temp == 2)
+		if(action == 2)
 		{
 			// The new main menu is created before this one is destroyed. UnloadUnusedAssets then
 			// frees resources that nothing references after the swap.
@@ -42,17 +42,17 @@ public class ExitMenuUI : MonoBehaviour {
 			Resources.UnloadUnusedAssets();
 			yield return new WaitForSeconds (0.2f);
 		}
-		if(temp == 3)
+		if(action == 3)
 		{
 			yield return new WaitForSeconds (0.1f);
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.lanrivo.real.snooker.billiard.pool.pro");
 		}
-		if(temp == 4)
+		if(action == 4)
 		{
 			yield return new WaitForSeconds (0.1f);
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.dranero.crazy.bubble.shooting");
 		}
-		if(temp == 5)
+		if(action == 5)
 		{
 			yield return new WaitForSeconds (0.1f);
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.dranero.Underwater.fantasy.ride");

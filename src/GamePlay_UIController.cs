@@ -58,19 +58,19 @@ public class GamePlay_UIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// temp indexes _displayBalls directly. The ball's scale tween plays, and the ball is hidden
-    /// one second later.
+    /// ballNumber indexes _displayBalls directly. The ball's scale tween plays, and the ball is
+    /// hidden one second later.
     /// </summary>
-    public void DispalyBarBallsController(int temp)
+    public void DispalyBarBallsController(int ballNumber)
     {
-        _displayBalls[temp].GetComponent<TweenScale>().enabled = true;
-        StartCoroutine(BarBallsHider(temp));
+        _displayBalls[ballNumber].GetComponent<TweenScale>().enabled = true;
+        StartCoroutine(BarBallsHider(ballNumber));
     }
 
-    IEnumerator BarBallsHider(int temp)
+    IEnumerator BarBallsHider(int ballNumber)
     {
         yield return new WaitForSeconds(1f);
-        _displayBalls[temp].gameObject.SetActive(false);
+        _displayBalls[ballNumber].gameObject.SetActive(false);
     }
     public void ResetAllBallsVisible()
     {
@@ -208,22 +208,22 @@ public class GamePlay_UIController : MonoBehaviour {
             Invoke("GameOverUI", 1.32f);
             return;
         }
-        GameObject temp = Instantiate(Resources.Load("UI/WiningStatus"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-        temp.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
-        temp.transform.localPosition = new Vector3(0f, 0f, 0f);
-        temp.transform.localScale = new Vector3(0.1749716f, 0.1749716f, 0.1749716f);
-        temp.GetComponent<WinningStatus>().DisplayPlayerWinnings(playerWins);
-        Destroy(temp.gameObject, 1.25f);
+        GameObject winningStatus = Instantiate(Resources.Load("UI/WiningStatus"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+        winningStatus.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
+        winningStatus.transform.localPosition = new Vector3(0f, 0f, 0f);
+        winningStatus.transform.localScale = new Vector3(0.1749716f, 0.1749716f, 0.1749716f);
+        winningStatus.GetComponent<WinningStatus>().DisplayPlayerWinnings(playerWins);
+        Destroy(winningStatus.gameObject, 1.25f);
         CancelInvoke("GameOverUI");
         Invoke("GameOverUI", 1.32f);
     }
 
     public void GameOverUI()
     {
-        GameObject temp = Instantiate(Resources.Load("UI/GameOverMenu"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-        temp.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
-        temp.transform.localPosition = new Vector3(0f, 0f, 0f);
-        temp.transform.localScale = new Vector3(1f, 1f, 1f);
+        GameObject gameOverMenu = Instantiate(Resources.Load("UI/GameOverMenu"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+        gameOverMenu.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
+        gameOverMenu.transform.localPosition = new Vector3(0f, 0f, 0f);
+        gameOverMenu.transform.localScale = new Vector3(1f, 1f, 1f);
 
         if (ref_GoogleAnalyticsV4 == null)
         {

@@ -111,10 +111,10 @@ public class MainMenuUI : MonoBehaviour {
 	/// replaces this menu under UIRoot and destroys it. 4 opens the store page and 6 shares. No
 	/// branch yields after Destroy, because a coroutine stops when its object is destroyed.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp)
+	IEnumerator BehaveAccordingToNature(int action)
 	{
 		Play_ClickBtn ();
-		if(temp == 1)
+		if(action == 1)
 		{
 			yield return new WaitForSeconds (0.2f);
 			GameObject modeSelection = Instantiate(Resources.Load("UI/ModeSelection"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
@@ -124,7 +124,7 @@ public class MainMenuUI : MonoBehaviour {
 			Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
 		}
-		if(temp == 2)
+		if(action == 2)
 		{
 			yield return new WaitForSeconds (0.2f);
 			GameObject settingsmenu = Instantiate(Resources.Load("UI/SettingMenu"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
@@ -134,7 +134,7 @@ public class MainMenuUI : MonoBehaviour {
 			Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
 		}
-		if(temp == 3)
+		if(action == 3)
 		{
 			yield return new WaitForSeconds (0.2f);
 			GameObject exitMenu = Instantiate(Resources.Load("UI/ExitMenu"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
@@ -144,12 +144,12 @@ public class MainMenuUI : MonoBehaviour {
 			Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
 		}
-		if(temp == 4)
+		if(action == 4)
 		{
 			yield return new WaitForSeconds (0.2f);
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.lanrivo.real.snooker.billiard.pool.pro.v2");
 		}
-		if(temp == 5)
+		if(action == 5)
 		{
 
 			yield return new WaitForSeconds (0.2f);
@@ -160,7 +160,7 @@ public class MainMenuUI : MonoBehaviour {
 			Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
 		}
-		if(temp == 6)
+		if(action == 6)
 		{
 			yield return new WaitForSeconds (0.2f);
 			// DontRequireReceiver means a Share object without CallToShareMethod does nothing

@@ -81,10 +81,10 @@ public class ModeSelection : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// temp selects the action: 1 is two-player, 2 is practice, 5 returns to the main menu. Any
+	/// 1 is two-player, 2 is practice, 5 returns to the main menu. Any
 	/// other value only plays the click and may show an interstitial.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp) 
+	IEnumerator BehaveAccordingToNature(int action) 
 	{
 		Play_ClickBtn();
 		
@@ -94,7 +94,7 @@ public class ModeSelection : MonoBehaviour {
 		}
 		
 		//Play with Friend
-		if( (temp==1) )
+		if( (action==1) )
 		{		
 
 			GameObject loadingScreen=Instantiate(Resources.Load("UI/LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
@@ -114,7 +114,7 @@ public class ModeSelection : MonoBehaviour {
 		
 		//Single Player
 
-		if( (temp==2))
+		if( (action==2))
 		{
 			GameObject loadingScreen=Instantiate(Resources.Load("UI/LoadingScreen"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			loadingScreen.transform.parent=GameObject.FindGameObjectWithTag("UIRoot").transform;
@@ -127,7 +127,7 @@ public class ModeSelection : MonoBehaviour {
 			Application.LoadLevel("GamePlay_BackUp");
 		}
 
-		if( temp==5 )
+		if( action==5 )
 		{
 			GameObject mainMenu=Instantiate(Resources.Load("UI/MainMenu"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			mainMenu.transform.parent=GameObject.FindGameObjectWithTag("UIRoot").transform;

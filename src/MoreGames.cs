@@ -57,15 +57,15 @@ public class MoreGames : MonoBehaviour {
 	}	
 		
 	/// <summary>
-	/// temp 2 returns to the main menu, 3 to 5 open single store pages, and 6 opens the developer
+	/// action 2 returns to the main menu, 3 to 5 open single store pages, and 6 opens the developer
 	/// listing. Every value plays the click first.
 	/// </summary>
-	IEnumerator BehaveAccordingToNature(int temp) 
+	IEnumerator BehaveAccordingToNature(int action) 
 	{
 		Play_ClickBtn();
 		
 		
-		if(temp==2)
+		if(action==2)
 		{
 			GameObject mainMenu=Instantiate(Resources.Load("UI/MainMenu"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			mainMenu.transform.parent=GameObject.FindGameObjectWithTag("UIRoot").transform;
@@ -80,7 +80,7 @@ public class MoreGames : MonoBehaviour {
 		}
 	
 	
-		if(temp==3)
+		if(action==3)
 		{
 			// The short wait lets the click sound start before OpenURL sends the app to the
 			// background.
@@ -88,18 +88,18 @@ public class MoreGames : MonoBehaviour {
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.dranerostudios.real.snooker.billiard.pool.pro");
 		}			
 		
-		if(temp==4)
+		if(action==4)
 		{
 			yield return new WaitForSeconds(0.1f);
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.dranero.crazy.bubble.shooting");
 		}
 		
-		if(temp==5)
+		if(action==5)
 		{
 			yield return new WaitForSeconds(0.1f);
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.dranerostudios.gangster.crime.moto.racing");
 		}
-		if(temp==6)
+		if(action==6)
 		{
 			yield return new WaitForSeconds(0.1f);
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Dranero+Studio");

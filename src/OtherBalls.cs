@@ -391,7 +391,7 @@ public class OtherBalls : MonoBehaviour
 			rigidbody.AddForce(new Vector3(0f, -100f, 0f));
 		}
 	}
-	private void PlayAudioClip(int temp)
+	private void PlayAudioClip(int sound)
 	{
 		// Looked up again if Start has not run yet or the reference was lost.
 		if(_refSoundManager==null)
@@ -401,22 +401,22 @@ public class OtherBalls : MonoBehaviour
 		if(_refSoundManager!=null)
 		{
 			// Codes 1 to 6 name SoundManager methods; any other code plays nothing.
-			if(temp==1)
+			if(sound==1)
 			_refSoundManager.SendMessage("BallHitClip");
 			
-			if(temp==2)
+			if(sound==2)
 			_refSoundManager.SendMessage("CueHitClip");
 			
-			if(temp==3)
+			if(sound==3)
 			_refSoundManager.SendMessage("BallPocketClip");
 			
-			if(temp==4)
+			if(sound==4)
 			_refSoundManager.SendMessage("BorderSoundClip");
 			
-			if(temp==5)
+			if(sound==5)
 			_refSoundManager.SendMessage("FoulSoundClip");
 			
-			if(temp==6)
+			if(sound==6)
 			_refSoundManager.SendMessage("GoodShortClip");
 		}
 	}

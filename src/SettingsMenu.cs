@@ -85,12 +85,12 @@ public class SettingsMenu : MonoBehaviour {
 		StartCoroutine(BehaveAccordingToNature(3));
 	}
 	
-	IEnumerator BehaveAccordingToNature(int temp) 
+	IEnumerator BehaveAccordingToNature(int action) 
 	{
 		Play_ClickBtn();
 		
 		// Flips the saved value between 1 and 0. The sprites ending in 1 show the off state.
-		if(temp==1)
+		if(action==1)
 		{
 			if(PlayerPrefs.GetInt("Sound")==1)
 			{
@@ -106,7 +106,7 @@ public class SettingsMenu : MonoBehaviour {
 			yield return new WaitForSeconds(0.2f);
 		}
 		
-		if(temp==2)
+		if(action==2)
 		{
 			if(PlayerPrefs.GetInt("Music")==1)
 			{
@@ -125,7 +125,7 @@ public class SettingsMenu : MonoBehaviour {
 			yield return new WaitForSeconds(0.2f);
 		}
 		
-		if(temp==3)
+		if(action==3)
 		{
 			GameObject mainMenu=Instantiate(Resources.Load("UI/MainMenu"),new Vector3(0,0,0),Quaternion.Euler(0,0,0)) as GameObject;
 			mainMenu.transform.parent=GameObject.FindGameObjectWithTag("UIRoot").transform;

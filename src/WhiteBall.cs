@@ -829,7 +829,7 @@ public class WhiteBall : MonoBehaviour
     /// Codes: 1 ball hit, 2 cue hit, 3 ball in hand, 4 border, 5 foul, 6 good shot. Any other code
     /// plays nothing.
     /// </summary>
-    void PlayAudioClip(int temp)
+    void PlayAudioClip(int sound)
     {
         // The lookup is retried when the reference is missing. An object tagged SoundManager must
         // exist, otherwise GetComponent is called on null.
@@ -841,27 +841,27 @@ public class WhiteBall : MonoBehaviour
 
         if (_refSoundManager != null)
         {
-            if (temp == 1)//ball hit
+            if (sound == 1)//ball hit
             {
                 _refSoundManager.SendMessage("BallHitClip");
             }
-            if (temp == 2)// cue hit
+            if (sound == 2)// cue hit
             {
                 _refSoundManager.SendMessage("CueHitClip");
             }
-            if (temp == 3)// in ball  pocket
+            if (sound == 3)// in ball  pocket
             {
                 _refSoundManager.SendMessage("BallPocketClip");
             }
-            if (temp == 4)//borders
+            if (sound == 4)//borders
             {
                 _refSoundManager.SendMessage("BorderSoundClip");
             }
-            if (temp == 5)//foul shot, white ball goes in pocket
+            if (sound == 5)//foul shot, white ball goes in pocket
             {
                 _refSoundManager.SendMessage("FoulSoundClip");
             }
-            if (temp == 6)
+            if (sound == 6)
             {
                 _refSoundManager.SendMessage("GoodShortClip");
             }

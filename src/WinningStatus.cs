@@ -5,10 +5,10 @@ public class WinningStatus : MonoBehaviour {
 	public GameObject[] playerWins;
 
 	/// <summary>
-	/// temp indexes playerWins and must be in range, or an IndexOutOfRangeException is thrown.
+	/// player indexes playerWins and must be in range, or an IndexOutOfRangeException is thrown.
 	/// </summary>
-	public void DisplayPlayerWinnings(int temp)
+	public void DisplayPlayerWinnings(int player)
 	{
-		playerWins[temp].SetActive(true);
+		playerWins[player].SetActive(true);
 	}
 }
