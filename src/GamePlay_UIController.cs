@@ -191,11 +191,11 @@ public class GamePlay_UIController : MonoBehaviour {
 
     public void BallInHandPopUp()
     {
-        GameObject foulpopUp = Instantiate(Resources.Load("UI/BallsInHandPopUp"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
-        foulpopUp.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
-        foulpopUp.transform.localPosition = new Vector3(0f, -30.76f, 0f);
-        foulpopUp.transform.localPosition = new Vector3(0f, 0f, 0f);
-        foulpopUp.transform.localScale = new Vector3(1f, 1f, 1f);
+        GameObject ballInHandPopUp = Instantiate(Resources.Load("UI/BallsInHandPopUp"), new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+        ballInHandPopUp.transform.parent = FindObjectOfType<UIRoot>().gameObject.transform;
+        ballInHandPopUp.transform.localPosition = new Vector3(0f, -30.76f, 0f);
+        ballInHandPopUp.transform.localPosition = new Vector3(0f, 0f, 0f);
+        ballInHandPopUp.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 
     public void WiningPlayerStatus(int playerWins)

@@ -153,10 +153,10 @@ public class MainMenuUI : MonoBehaviour {
 		{
 
 			yield return new WaitForSeconds (0.2f);
-			GameObject exitMenu = Instantiate(Resources.Load("UI/MoreGames"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
-			exitMenu.transform.parent = GameObject.FindGameObjectWithTag("UIRoot").transform;
-			exitMenu.transform.localScale = new Vector3(1f,1f,1f);
-			exitMenu.transform.localPosition = new Vector3(0f,0f,0f);
+			GameObject moreGames = Instantiate(Resources.Load("UI/MoreGames"),new Vector3(0,0,0),Quaternion.Euler(0,0,0))as GameObject;
+			moreGames.transform.parent = GameObject.FindGameObjectWithTag("UIRoot").transform;
+			moreGames.transform.localScale = new Vector3(1f,1f,1f);
+			moreGames.transform.localPosition = new Vector3(0f,0f,0f);
 			Destroy(this.gameObject);
 			Resources.UnloadUnusedAssets();
 		}

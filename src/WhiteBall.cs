@@ -112,7 +112,7 @@ public class WhiteBall : MonoBehaviour
         cuex = cuehelp.transform.localPosition.x;
         cuey = cuehelp.transform.localPosition.y;
 
-        CamZOom();
+        ClampResetMarker();
 
         // The hit point is offset sideways at right angles to the camera's flat forward (x, z), so
         // cuex sets side spin and cuey sets vertical spin. For example, a camera facing +z (camx
@@ -150,7 +150,7 @@ public class WhiteBall : MonoBehaviour
                 cuey = cuehelp.transform.localPosition.y;
                 camx = cam.forward.x;
                 camz = cam.forward.z;
-                CamZOom();
+                ClampResetMarker();
 
                 rigidbody.AddForceAtPosition(cuehelp.transform.right * cuestr, transform.position + new Vector3(cuex * camz, cuey * 1.5f, -cuex * camx));
                 cuestr = 0;
@@ -214,7 +214,7 @@ public class WhiteBall : MonoBehaviour
         // this block runs once per shot.
         if (rigidbody.IsSleeping() && !enable)
         {
-            CamZOom();
+            ClampResetMarker();
             if (!ModeSelection.is_Oneplayer)
             {
                 // The turn passes when the cue ball touched no object ball during the shot, but
@@ -599,7 +599,7 @@ public class WhiteBall : MonoBehaviour
     /// Clamps the ball-in-hand marker to x -11.6..17 and z -16.2..-2.4, the same box WhiteReset
     /// uses. For example, x 18 becomes 17 and z -1 becomes -2.4.
     /// </summary>
-    void CamZOom()
+    void ClampResetMarker()
     {
         Vector3 clampresetx = whitereset.position;
 
@@ -628,7 +628,7 @@ public class WhiteBall : MonoBehaviour
                 camtop.camera.rect = new Rect(0, 0, 1, 1);
                 whitereset.position += new Vector3(Input.GetAxis("Mouse X"), 0, Input.GetAxis("Mouse Y"));
                 Vector3 clampx = whitereset.position;
-                // Same box as CamZOom. The height is kept as it is.
+                // Same box as ClampResetMarker. The height is kept as it is.
                 whitereset.position = new Vector3(Mathf.Clamp(whitereset.position.x, -11.6f, 17), clampx.y, Mathf.Clamp(whitereset.position.z, -16.2f, -2.4f));
 
                 transform.position = whitereset.position;
