@@ -3,7 +3,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The jobs of the game scene, played from the main menu.
+/// What the game scene does, played from the main menu.
 /// </summary>
 public class GameTests : Game
 {

@@ -3,7 +3,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The jobs of the main menu scene and the mode selection.
+/// What the main menu scene and the mode selection do.
 /// </summary>
 public class MenuTests : Game
 {

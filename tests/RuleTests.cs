@@ -3,7 +3,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The rules the jobs rest on: pocketing and first contact in a two-player game, the power meter,
+/// The rules the game rests on: pocketing and first contact in a two-player game, the power meter,
 /// the ball-hit throttle and the pause menu.
 /// </summary>
 public class RuleTests : Game
