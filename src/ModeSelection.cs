@@ -81,7 +81,7 @@ public class ModeSelection : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// 1 is two-player, 2 is practice, 5 returns to the main menu. Any
+	/// action 1 is two-player, 2 is practice, 5 returns to the main menu. Any
 	/// other value only plays the click and may show an interstitial.
 	/// </summary>
 	IEnumerator BehaveAccordingToNature(int action) 
